@@ -29,8 +29,8 @@ public class Deactivate : MonoBehaviour {
     {
         btnUnlocklevel.gameObject.SetActive(false);
 
-        // Needs an object named "Canvas" carrying UI_Manager to refresh the level grid.
-        GameObject.Find("Canvas").GetComponent<UI_Manager>().Locker();
+        // Needs an object named "Canvas" carrying GamePlay to refresh the level grid.
+        GameObject.Find("Canvas").GetComponent<GamePlay>().Locker();
     }
 
     private void Resore_Inapp()
