@@ -70,7 +70,7 @@ public class HoldToStart : MonoBehaviour {
     {
         Pressed = false;
         // Releasing above 20% fill resets the prompt; at 0.2 or below, loading starts.
-        if (img.fillAmount > 0.2)
+        if (img.fillAmount > 0.2f)
         {
 
             i = 1;
